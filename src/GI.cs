@@ -100,14 +100,14 @@ namespace SeaBattle
       {
         this.totHumanShots += Game1.ships[_shipNbr].shots;
         this.totHumanHits += Game1.ships[_shipNbr].hits;
-        this.gamePoints -= (Game1.ships[_shipNbr].armor * 10);
+        this.gamePoints -= ((float)Game1.ships[_shipNbr].armor * 10);
         this.gamePoints -= (Game1.ships[_shipNbr].cannon1P * Game1.ships[_shipNbr].cannon1BallW);
       }
       if (_shipNbr > 1)
       {
         this.totEnemyShots += Game1.ships[_shipNbr].shots;
         this.totEnemyHits += Game1.ships[_shipNbr].hits;
-        this.gamePoints += (Game1.ships[_shipNbr].armor * 10);
+        this.gamePoints += ((float)Game1.ships[_shipNbr].armor * 10);
         this.gamePoints += (Game1.ships[_shipNbr].cannon1P * Game1.ships[_shipNbr].cannon1BallW);
       }
     }
