@@ -54,9 +54,8 @@ namespace SeaBattle
             this.totHumanHits += Game1.ships[shipNbr].hits;
             if (Game1.ships[shipNbr].hits > 0)
             {
-              // If shots and hits are integer fields this divides as integers and adds 0 unless
-              // every shot hit; e.g. 3 hits of 4 shots adds 0 here, then 3 below.
-              this.gamePoints += ((Game1.ships[shipNbr].hits / Game1.ships[shipNbr].shots) * 100);
+              // Accuracy counts as a percentage; e.g. 3 hits of 4 shots adds 75 here, then 3 below.
+              this.gamePoints += (((float)Game1.ships[shipNbr].hits / Game1.ships[shipNbr].shots) * 100);
               this.gamePoints += Game1.ships[shipNbr].hits;
             }
           }
@@ -78,7 +77,7 @@ namespace SeaBattle
             if (Game1.ships[shipNbr].hits > 0)
             {
               // Enemy accuracy and hits are subtracted, so points can go negative.
-              this.gamePoints -= ((Game1.ships[shipNbr].hits / Game1.ships[shipNbr].shots) * 100);
+              this.gamePoints -= (((float)Game1.ships[shipNbr].hits / Game1.ships[shipNbr].shots) * 100);
               this.gamePoints -= Game1.ships[shipNbr].hits;
             }
           }

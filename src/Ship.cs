@@ -367,7 +367,7 @@ namespace SeaBattle
 
                            // Range damage falls with the square of the fraction of range flown:
                            // half range gives 1 - 0.25 = 0.75 of full.
-                           double firedD = 1 - Math.Pow(Game1.cannonballs[i].shotTick / Game1.cannonballs[i]._range, 2);
+                           double firedD = 1 - Math.Pow((double)Game1.cannonballs[i].shotTick / Game1.cannonballs[i]._range, 2);
                            double damageRange = Math.Round(Game1.cannonballs[i]._weight * firedD * 0.0105f, 2);
                            this.damage += (float)Math.Round(damageAngle, 1);
                            this.damage += (float)Math.Round(damageRange, 1);
