@@ -64,13 +64,13 @@ public class JobTests
         var player = new Thread(() =>
         {
             SpinWait.SpinUntil(() => Game1.ships?[0] != null, 30000);
-            Play.Keys.Add(Keys.Escape);
+            Play.KeysDown.Add(Keys.Escape);
             if (!SpinWait.SpinUntil(() => ended, 10000))
             {
                 forced = true;  // a program that Esc did not end is ended here, and the test fails
                 ((Game)typeof(Game).GetField("_instance", Play.Hidden).GetValue(null)).Exit();
             }
-            Play.Keys.Remove(Keys.Escape);
+            Play.KeysDown.Remove(Keys.Escape);
         });
         player.Start();
         typeof(Game1).Assembly.EntryPoint.Invoke(null, new object[] { new string[0] });  // Program.Main
@@ -100,8 +100,7 @@ public class JobTests
     public void Job05_MouseShip_ButtonsFirePortAndStarboardVolleys()
     {
         using var game = new Play();
-        Mouse.SetPosition(615, 100);
-        game.Hold(Keys.P);
+        game.SailNorth();
         Ship ship = Game1.ships[0];
         game.Click(1);
         Cannonball[] port = Play.Balls(0);
@@ -125,8 +124,7 @@ public class JobTests
     public void Job06_KeyboardShip_MadeOnceHoldsCourseTurnsChartsAndFires()
     {
         using var game = new Play();
-        Mouse.SetPosition(615, 100);
-        game.Hold(Keys.P);
+        game.SailNorth();
         game.Hold(Keys.K);
         Ship hunter = Game1.ships[1];
         Assert.Equal("Happy Hunter", hunter.shipName);
@@ -200,8 +198,7 @@ public class JobTests
     public void Job09_Cannonballs_AnimateThenFlyThreeUnitsATickToTheGunRange()
     {
         using var game = new Play();
-        Mouse.SetPosition(615, 100);
-        game.Hold(Keys.P);
+        game.SailNorth();
         game.Click(1);
         Cannonball ball = Play.Balls(0)[0];
         Vector2 muzzle = ball._location;
@@ -218,8 +215,7 @@ public class JobTests
     public void Job09_Cannonballs_HitAShipsHullCountForTheShooterAndLeave()
     {
         using var game = new Play();
-        Mouse.SetPosition(615, 100);
-        game.Hold(Keys.P);
+        game.SailNorth();
         Play.Place(Game1.ships[2], 465, 600);  // its hull crosses the path of the port volley
         game.Click(1);
         Cannonball[] volley = Play.Balls(0);
@@ -261,8 +257,7 @@ public class JobTests
         Assert.True(game.Count(Color.Green, 10, 170, 140, 20) > 0);
         Assert.Equal(0, game.Count(Color.Black, 10, 170, 140, 20));
         Assert.Equal(0, game.Count(Color.Green, 115, 125, 50, 16));  // percent blank with no shots
-        Mouse.SetPosition(615, 100);
-        game.Hold(Keys.P);
+        game.SailNorth();
         game.Click(1);
         Game1.ships[0].damage = 1.26f;
         game.Frames(1);

@@ -66,10 +66,17 @@ public class Play : Game1
     /// <summary>Holds a key down for some frames, then lets it go for one.</summary>
     public void Hold(Keys key, int frames = 3)
     {
-        Keys.Add(key);
+        KeysDown.Add(key);
         Frames(frames);
-        Keys.Remove(key);
+        KeysDown.Remove(key);
         Frames(1);
+    }
+
+    /// <summary>Unpauses with the crosshairs dead ahead of the Jolly Roger, which then holds its course north.</summary>
+    public void SailNorth()
+    {
+        Mouse.SetPosition(615, 100);
+        Hold(Keys.P);
     }
 
     /// <summary>Holds a mouse button (1 left, 3 right) down for some frames.</summary>
@@ -81,7 +88,7 @@ public class Play : Game1
     }
 
     /// <summary>The keys down in MonoGame's keyboard state, which its platform fills from SDL.</summary>
-    public static List<Keys> Keys => (List<Keys>)typeof(Keyboard).GetField("_keys", Hidden).GetValue(null);
+    public static List<Keys> KeysDown => (List<Keys>)typeof(Keyboard).GetField("_keys", Hidden).GetValue(null);
 
     public static void Xdotool(string args) => Process.Start("xdotool", args).WaitForExit();
 

@@ -77,8 +77,7 @@ public class RuleTests
     public void ReloadWait_HoldsTheNextVolleyUntilItRunsOut()
     {
         using var game = new Play();
-        Mouse.SetPosition(615, 100);
-        game.Hold(Keys.P);
+        game.SailNorth();
         Game1.ships[0].cannon1PWait = 3;
         game.Click(1, 3);
         Assert.Equal(0, Game1.ships[0].shots);
