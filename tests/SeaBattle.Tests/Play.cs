@@ -22,6 +22,7 @@ public class Play : Game1
     public const BindingFlags Hidden = BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Instance;
     public readonly Color[] Pixels = new Color[1024 * 768];
     readonly object platform;
+    readonly MethodInfo pumpEvents;
 
     /// <param name="splash">Show the start splash as a new program does; otherwise start past it.</param>
     public Play(bool splash = false)
@@ -31,6 +32,7 @@ public class Play : Game1
         IsFixedTimeStep = false;
         InactiveSleepTime = TimeSpan.Zero;
         platform = typeof(Game).GetField("Platform", Hidden).GetValue(this);
+        pumpEvents = platform.GetType().GetMethod("SdlRunLoop", Hidden);
         Frames(2);  // the first frame is drawn before the window takes its size
     }
 
@@ -58,7 +60,7 @@ public class Play : Game1
     {
         for (int i = 0; i < n; i++)
         {
-            platform.GetType().GetMethod("SdlRunLoop", Hidden).Invoke(platform, null);
+            pumpEvents.Invoke(platform, null);
             RunOneFrame();
         }
     }
