@@ -87,7 +87,7 @@ namespace SeaBattle
           // Casts avoid integer division; rounding first gives whole percentages, e.g. 1 of 3
           // shows 33.
           double hitpercent = Math.Round((double)Game1.ships[shipNbr].hits / (double)Game1.ships[shipNbr].shots, 2) * 100;
-          Game1.spriteBatch.DrawString(this._font10, hitpercent.ToString(), new Vector2(115, this._line), this._color2);
+          Game1.spriteBatch.DrawString(this._font10, hitpercent.ToString("G15"), new Vector2(115, this._line), this._color2);
           Game1.spriteBatch.DrawString(this._font10, "%", new Vector2(135, this._line), this._color2);
         }
       }

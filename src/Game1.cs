@@ -602,13 +602,13 @@ namespace SeaBattle
                 spriteBatch.DrawString(Game1._xfont10, "Friendly", new Vector2(390f, 475f), Color.White);
                 spriteBatch.DrawString(Game1._xfont10, gameInfo.totHumanShots.ToString(), new Vector2(485f, 475f), Color.White);
                 spriteBatch.DrawString(Game1._xfont10, gameInfo.totHumanHits.ToString(), new Vector2(555f, 475f), Color.White);
-                spriteBatch.DrawString(Game1._xfont10, gameInfo.totHumanPercent.ToString(), new Vector2(625f, 475f), Color.White);
+                spriteBatch.DrawString(Game1._xfont10, gameInfo.totHumanPercent.ToString("G15"), new Vector2(625f, 475f), Color.White);
                 spriteBatch.DrawString(Game1._xfont10, "%", new Vector2(645f, 475f), Color.White);
 
                 spriteBatch.DrawString(Game1._xfont10, "Enemy", new Vector2(390f, 500f), Color.White);
                 spriteBatch.DrawString(Game1._xfont10, gameInfo.totEnemyShots.ToString(), new Vector2(485f, 500f), Color.White);
                 spriteBatch.DrawString(Game1._xfont10, gameInfo.totEnemyHits.ToString(), new Vector2(555f, 500f), Color.White);
-                spriteBatch.DrawString(Game1._xfont10, gameInfo.totEnemyPercent.ToString(), new Vector2(625f, 500f), Color.White);
+                spriteBatch.DrawString(Game1._xfont10, gameInfo.totEnemyPercent.ToString("G15"), new Vector2(625f, 500f), Color.White);
                 spriteBatch.DrawString(Game1._xfont10, "%", new Vector2(645f, 500f), Color.White);
 
                 spriteBatch.DrawString(Game1._xfont10, "Points", new Vector2(485f, 550f), Color.White);

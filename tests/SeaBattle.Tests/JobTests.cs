@@ -263,6 +263,10 @@ public class JobTests
         game.Frames(1);
         Assert.True(game.Count(Color.Green, 115, 125, 50, 16) > 0);
         Assert.Equal(1.3f, Game1.showDamage[0]);
+        Game1.ships[0].hits = 2;  // 2 of 7 prints 29, inside the box
+        Game1.ships[0].shots = 7;
+        game.Frames(1);
+        Assert.Equal(0, game.Count(Color.Green, 170, 125, 100, 16));
         Game1.ships[2] = null;  // slot 2 cleared, as after a sinking
         Game1.logic[2] = null;
         game.Frames(1);
@@ -276,17 +280,20 @@ public class JobTests
         using var game = new Play();
         game.Hold(Keys.I);
         game.Hold(Keys.P);
+        Game1.ships[2].hits = 2;  // an enemy at 2 of 7 prints 29
+        Game1.ships[2].shots = 7;
         Game1.ships[0].damage = 12;  // past its armor of 11
         game.Frames(1);
         Assert.True(Game1.GAMEOVER);
         float points = Game1.gameInfo.gamePoints;
-        Assert.Equal(-(11 * 10 + 8 * 16), points);
+        Assert.Equal(-(11 * 10 + 8 * 16) - 200 / 7.0 - 2, points, 0.001);
         game.Hold(Keys.K);
         Assert.Null(Game1.ships[1]);
         Assert.Equal(points, Game1.gameInfo.gamePoints);
         Assert.True(game.Count(Color.White, 350, 400, 250, 20) > 0);  // "Drats! You have been defeated."
         Assert.Equal(0, game.Count(Color.White, 250, 400, 95, 20));
         Assert.True(game.Count(Color.White, 390, 475, 80, 15) > 0);   // "Friendly" and its figures
+        Assert.Equal(0, game.Count(Color.White, 660, 500, 100, 15));  // nothing right of the "%" column
     }
 
     [Fact]
