@@ -200,7 +200,7 @@ namespace SeaBattle
                     }
 
                     // 3 which direction is closest ship
-                    if ((closestAI < Game1.gameInfo.distanceAvoid) && (this.rightOfWay == false) && (shipNbr > 55))
+                    if ((closestAI < Game1.gameInfo.distanceAvoid) && (this.rightOfWay == false) && (shipNbr > 1))
                     {
                   
                         

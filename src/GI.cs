@@ -50,8 +50,9 @@ namespace SeaBattle
         {
           if (Game1.ships[shipNbr] != null)
           {
-            this.totHumanShots += Game1.ships[shipNbr].shots;
-            this.totHumanHits += Game1.ships[shipNbr].hits;
+            // A sinking ship's shots and hits are already in the totals from AddShipStats.
+            this.totHumanShots += Game1.ships[shipNbr].isSinking ? 0 : Game1.ships[shipNbr].shots;
+            this.totHumanHits += Game1.ships[shipNbr].isSinking ? 0 : Game1.ships[shipNbr].hits;
             if (Game1.ships[shipNbr].hits > 0)
             {
               // Accuracy counts as a percentage; e.g. 3 hits of 4 shots adds 75 here, then 3 below.
@@ -72,8 +73,8 @@ namespace SeaBattle
         {
           if (Game1.ships[shipNbr] != null)
           {
-            this.totEnemyShots += Game1.ships[shipNbr].shots;
-            this.totEnemyHits += Game1.ships[shipNbr].hits;
+            this.totEnemyShots += Game1.ships[shipNbr].isSinking ? 0 : Game1.ships[shipNbr].shots;
+            this.totEnemyHits += Game1.ships[shipNbr].isSinking ? 0 : Game1.ships[shipNbr].hits;
             if (Game1.ships[shipNbr].hits > 0)
             {
               // Enemy accuracy and hits are subtracted, so points can go negative.
@@ -220,11 +221,10 @@ namespace SeaBattle
     public int RelativeQuad(double PrimeHdg, double OtherHdg)
     {
       int quad;
-      // Adds only π, not 2π, when OtherHdg is larger, so the difference is not a true wrapped
-      // angle.
+      // Adds 2π when OtherHdg is larger, so the difference is the wrapped angle in 0 to 2π.
       if (PrimeHdg - OtherHdg < 0)
       {
-        PrimeHdg += Math.PI;
+        PrimeHdg += Math.PI * 2;
       }
       // Stays 1 only when the difference is 3π/2 or more.
       quad = 1;

@@ -242,7 +242,7 @@ namespace SeaBattle
                 // frames.
                 if (cannon1PWait > 0) { cannon1PWait -= 1; }
                 if (cannon1SWait > 0) { cannon1SWait -= 1; }
-                if (cannon2SWait > 0) { cannon2SWait -= 1; }
+                if (cannon2PWait > 0) { cannon2PWait -= 1; }
                 if (cannon2SWait > 0) { cannon2SWait -= 1; }
 
                 // port === left, starboard === right, NSEW

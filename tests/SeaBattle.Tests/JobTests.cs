@@ -192,6 +192,16 @@ public class JobTests
         Assert.Equal(7, enemy.shots);
         Assert.All(Play.Balls(2), b => Assert.Equal(3 * Math.PI / 2, b._heading, 6));
         Assert.Equal(1f, enemy.knots);
+        // Without the right of way it slows and turns away from an enemy close on its port bow.
+        Play.Place(enemy, 500, 300);
+        enemy.heading = 0.2;
+        Play.Place(Game1.ships[3], 430, 210);
+        Game1.ships[3].heading = 0.8;
+        Play.Place(Game1.ships[0], 330, 330);  // abaft its port beam, nearer the other enemy
+        game.Frames(2);
+        Assert.True(Game1.logic[3].rightOfWay && !ai.rightOfWay);
+        Assert.True(ai.turnStarboard && !ai.turnPort);
+        Assert.Equal(-0.2f, ai.speedChg);
     }
 
     [Fact]
@@ -283,8 +293,10 @@ public class JobTests
         Game1.ships[2].hits = 2;  // an enemy at 2 of 7 prints 29
         Game1.ships[2].shots = 7;
         Game1.ships[0].damage = 12;  // past its armor of 11
+        Game1.ships[0].shots = 8;
         game.Frames(1);
         Assert.True(Game1.GAMEOVER);
+        Assert.Equal(8, Game1.gameInfo.totHumanShots);  // the sunk ship counted once
         float points = Game1.gameInfo.gamePoints;
         Assert.Equal(-(11 * 10 + 8 * 16) - 200 / 7.0 - 2, points, 0.001);
         game.Hold(Keys.K);

@@ -21,7 +21,7 @@ public class RuleTests
         Assert.Equal(new[] { "F", "F", "B", "B" }, new[] { gi.FrontOrBehind(0.1, 6.2), gi.FrontOrBehind(6.2, 0.1), gi.FrontOrBehind(0.1, 4.0), gi.FrontOrBehind(0.1, 3.0) });
         // PortOrStarboard(bearing, our heading)
         Assert.Equal(new[] { "P", "S", "P", "S" }, new[] { gi.PortOrStarboard(6.2, 0.1), gi.PortOrStarboard(0.2, 6.2), gi.PortOrStarboard(0.5, 1.0), gi.PortOrStarboard(1.0, 0.5) });
-        Assert.Equal(new[] { 2, 3, 4, 1, 3 }, new[] { gi.RelativeQuad(1.0, 0.5), gi.RelativeQuad(2.5, 0.5), gi.RelativeQuad(4.0, 0.5), gi.RelativeQuad(6.0, 0.5), gi.RelativeQuad(0.5, 1.0) });
+        Assert.Equal(new[] { 2, 3, 4, 1, 1 }, new[] { gi.RelativeQuad(1.0, 0.5), gi.RelativeQuad(2.5, 0.5), gi.RelativeQuad(4.0, 0.5), gi.RelativeQuad(6.0, 0.5), gi.RelativeQuad(0.5, 1.0) });
     }
 
     [Fact]
@@ -116,7 +116,7 @@ public class RuleTests
         {
             int[] afloat = Enumerable.Range(2, 12).Where(i => Game1.ships[i] != null && !Game1.ships[i].isSinking).ToArray();
             Assert.Equal(2, afloat.Length);
-            foreach (int i in afloat) Game1.ships[i].damage = 100;
+            foreach (int i in afloat) (Game1.ships[i].damage, Game1.ships[i].shots) = (100, 1);
             sunk.AddRange(afloat);
             game.Frames(1);
         }
@@ -125,6 +125,7 @@ public class RuleTests
         game.Frames(253);
         Assert.Equal(13, Game1.shipCounter);
         Assert.True(Game1.GAMEOVER);
+        Assert.Equal(12, Game1.gameInfo.totEnemyShots);  // those still sinking counted once
         Assert.True(game.Count(Color.White, 250, 400, 95, 20) > 0);  // "Congratulations! ..."
     }
 
