@@ -62,8 +62,8 @@ namespace SeaBattle
 
     public void Initialize()
     {
-      // Fills a fixed pool of 96 idle balls; Game1.cannonballs must hold at least that many.
-      for (int i = 0; i < 96; i++)
+      // Fills the whole pool with idle balls.
+      for (int i = 0; i < Game1.cannonballsMax; i++)
       {
         Game1.cannonballs[i] = new Cannonball();
       }

@@ -156,8 +156,8 @@ namespace SeaBattle
             drawDebugs = false;
 
             graphics = new GraphicsDeviceManager(this);
-            // The spawn code relies on this size as literals, Y range 768 and off-screen X 1100,
-            // so change them together.
+            // The spawn code reads the height for its Y range, but its off-screen X 1100 is a
+            // literal, so change them together.
             graphics.PreferredBackBufferWidth = 1024;
             graphics.PreferredBackBufferHeight = 768;
             graphics.PreferMultiSampling = false;
@@ -170,7 +170,7 @@ namespace SeaBattle
             ShowForm = new Forms();
             ShowInstructs = new Instructions();
 
-            // Loop bound for cannonballs. It must not exceed the 96 slots allocated in Initialize.
+            // Size of the cannonball pool allocated in Initialize and bound of every loop over it.
             cannonballsMax = 96;
 
             mouseloc.X = 700;
@@ -221,8 +221,7 @@ namespace SeaBattle
             ShowInstructs.Initialize();
             background.Initialize();
 
-            // Length must be at least cannonballsMax, which bounds every loop over this array.
-            cannonballs = new Cannonball[96];
+            cannonballs = new Cannonball[cannonballsMax];
             playSinking = false; // no ship sink sound yet
 
             spriteBatch = new SpriteBatch(graphics.GraphicsDevice);
@@ -443,7 +442,7 @@ namespace SeaBattle
 
                                 // Next(768) returns 0 to 767, so the spawn row always falls within
                                 // the screen height.
-                                randomNbr = randomGen.Next(768); // spawn a ship at random Y location because border is 1024X768
+                                randomNbr = randomGen.Next(graphics.PreferredBackBufferHeight); // spawn a ship at random Y location because border is 1024X768
 
                                 // A new enemy computer controlled ai ship replaces the old, sunken enemy ship
                                 create.Ship(shipCounter, 0, new Vector2(1100f, (float)randomNbr), 4.71);
@@ -646,7 +645,7 @@ namespace SeaBattle
     {
         private int _line = 0; // vertical position of the current line
         /// <summary>
-        /// Sizes words. ShowInstructions loops a literal 31, so both must change together.
+        /// Sizes words and bounds the ShowInstructions loop.
         /// </summary>
         private int _lineLimit = 31; // how many lines we will draw.
 
@@ -700,7 +699,7 @@ namespace SeaBattle
         public void ShowInstructions()
         {
             _line = 0;
-            for (int i = 0; i < 31; i++) // 31 lines of instruction strings
+            for (int i = 0; i < _lineLimit; i++) // 31 lines of instruction strings
             {
                 // The first line is drawn at y 20 and the 31st at y 620. Long lines are not
                 // wrapped and run toward the right edge.
