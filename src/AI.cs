@@ -91,7 +91,7 @@ namespace SeaBattle
                     if (Game1.ships[shipNbr].isSinking == true) { return; }
 
                     // 1 what is closest ship (is it human, or AI)
-                    double distanceInit = Game1.gameInfo.distanceFar; ;
+                    double distanceInit = Game1.gameInfo.distanceFar;
                     distanceHuman = distanceInit;
                     // Only ships 0 and 1 are player targets; ships 2..13 are other computer ships,
                     // matching the 14 slots of _distance.

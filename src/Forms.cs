@@ -57,7 +57,7 @@ namespace SeaBattle
       this._color2 = Color.Green;
       // Ships[shipNbr] is dereferenced here, so the later null check never protects a missing
       // ship.
-      Game1.spriteBatch.DrawString(this._font14, Game1.ships[shipNbr].shipName.ToString(), new Vector2(10, this._line), this._color1);
+      Game1.spriteBatch.DrawString(this._font14, Game1.ships[shipNbr].shipName, new Vector2(10, this._line), this._color1);
       this._line += 25;
       Game1.spriteBatch.DrawString(this._font10, "Cannons:Armor", new Vector2(10, this._line), this._color2);
       string cannon1_armor;
@@ -84,9 +84,9 @@ namespace SeaBattle
         // With no shots the percent value is left blank rather than showing 0.
         if (Game1.ships[shipNbr].shots > 0)  //Avoid divide by zero
         {
-          // Casts avoid integer division; rounding first gives whole percentages, e.g. 1 of 3
+          // The cast avoids integer division; rounding first gives whole percentages, e.g. 1 of 3
           // shows 33.
-          double hitpercent = Math.Round((double)Game1.ships[shipNbr].hits / (double)Game1.ships[shipNbr].shots, 2) * 100;
+          double hitpercent = Math.Round((double)Game1.ships[shipNbr].hits / Game1.ships[shipNbr].shots, 2) * 100;
           Game1.spriteBatch.DrawString(this._font10, hitpercent.ToString("G15"), new Vector2(115, this._line), this._color2);
           Game1.spriteBatch.DrawString(this._font10, "%", new Vector2(135, this._line), this._color2);
         }

@@ -445,7 +445,7 @@ namespace SeaBattle
                                 randomNbr = randomGen.Next(graphics.PreferredBackBufferHeight); // spawn a ship at random Y location because border is 1024X768
 
                                 // A new enemy computer controlled ai ship replaces the old, sunken enemy ship
-                                create.Ship(shipCounter, 0, new Vector2(1100f, (float)randomNbr), 4.71);
+                                create.Ship(shipCounter, 0, new Vector2(1100f, randomNbr), 4.71);
                             }
                         }
                     }
@@ -704,7 +704,7 @@ namespace SeaBattle
                 // The first line is drawn at y 20 and the 31st at y 620. Long lines are not
                 // wrapped and run toward the right edge.
                 _line += 20; // each line is 20 pixels below the last
-                Game1.spriteBatch.DrawString(_font10, words[i], new Vector2(155.0f, (float)_line), Color.White);
+                Game1.spriteBatch.DrawString(_font10, words[i], new Vector2(155.0f, _line), Color.White);
             }
         }
     }

@@ -374,10 +374,7 @@ namespace SeaBattle
                            if (Game1.cannonballs[i]._shooter == 0)
                            {
                                Game1.volleydamageAngle += damageAngle;
-                               double num = Game1.cannonballs[i].shotTick;
-                               double den = Game1.cannonballs[i]._range;
-                               double e1 = 1 - Math.Pow(num / den, 2);
-                               Game1.volleydamagerange += Math.Round(e1 * Game1.cannonballs[i]._weight *0.0105f,2);
+                               Game1.volleydamagerange += damageRange;
                            }
 
                        }
