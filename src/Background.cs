@@ -19,9 +19,9 @@ namespace SeaBattle
     private bool oceanAWaveDirection;
     private bool oceanBWaveDirection;
     private bool oceanCWaveDirection;
-    private Vector2 oceanStart;
     private Vector2 oceanStartA;
     private Vector2 oceanStartB;
+    private Vector2 oceanStartC;
     private int xTimes;
     private int yTimes;
     private Random randomGen = new Random();
@@ -29,9 +29,9 @@ namespace SeaBattle
     public Background() { }
     public void Initialize()
     {
-      this.oceanStart = new Vector2(0, 0);
       this.oceanStartA = new Vector2(0, 0);
       this.oceanStartB = new Vector2(0, 0);
+      this.oceanStartC = new Vector2(0, 0);
       this.oceanAWaveFrequency = 0;
       // Starting the three layers at 0, 33 and 66 keeps their pulses out of phase.
       this.oceanBWaveFrequency = 33;
@@ -69,12 +69,12 @@ namespace SeaBattle
       // batch.
       Game1.spriteBatch.Begin();
 
-      this.oceanStart.X = 0;
-      this.oceanStart.Y = 0;
       this.oceanStartA.X = 0;
       this.oceanStartA.Y = 0;
       this.oceanStartB.X = 0;
       this.oceanStartB.Y = 0;
+      this.oceanStartC.X = 0;
+      this.oceanStartC.Y = 0;
 
       int xTimesDrawn = 1;
       Color color = new Color(255, 255, 255);
@@ -149,19 +149,19 @@ namespace SeaBattle
         for (; this.yTimes >= yTimesDrawn; yTimesDrawn++)
         {
           // Three translucent layers are stacked on each tile, blending into a shifting sea.
-          Game1.spriteBatch.Draw(this.oceanA, this.oceanStart, color * this.oceanAWaveVariable);
-          Game1.spriteBatch.Draw(this.oceanB, this.oceanStartA, color * this.oceanBWaveVariable);
-          Game1.spriteBatch.Draw(this.oceanC, this.oceanStartB, color * this.oceanCWaveVariable);
-          this.oceanStart.Y += 400;
+          Game1.spriteBatch.Draw(this.oceanA, this.oceanStartA, color * this.oceanAWaveVariable);
+          Game1.spriteBatch.Draw(this.oceanB, this.oceanStartB, color * this.oceanBWaveVariable);
+          Game1.spriteBatch.Draw(this.oceanC, this.oceanStartC, color * this.oceanCWaveVariable);
           this.oceanStartA.Y += 400;
           this.oceanStartB.Y += 400;
+          this.oceanStartC.Y += 400;
         }
-        this.oceanStart.X += 400;
-        this.oceanStart.Y = 0;
         this.oceanStartA.X += 400;
         this.oceanStartA.Y = 0;
         this.oceanStartB.X += 400;
         this.oceanStartB.Y = 0;
+        this.oceanStartC.X += 400;
+        this.oceanStartC.Y = 0;
 
       }
       Game1.spriteBatch.End();

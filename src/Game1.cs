@@ -78,7 +78,7 @@ namespace SeaBattle
         public static Texture2D startSplash;
 
         // Used to countdown when we display the starting splash.
-        private static int ticksxx;
+        private static int splashTicks;
 
         // Sound usage  - soundBank.PlayCue("imported sound"); see the Sound class at the bottom of the page.
         public AudioEngine audioEngine;
@@ -215,7 +215,7 @@ namespace SeaBattle
             showKnots = new float[14];
             showDamage = new float[14]; 
 
-            ticksxx = 0;
+            splashTicks = 0;
 
 
             ShowInstructs.Initialize();
@@ -476,11 +476,11 @@ namespace SeaBattle
             spriteBatch.Begin();
 
             // The screenStatus is part of prepping the game for the interval of instruction display.
-            if ((screenStatus == "start" && ticksxx < 120))
+            if ((screenStatus == "start" && splashTicks < 120))
             {
                 ShowForm.StartSplash();
                 ShowInstructs.ShowInstructions();
-                ticksxx++;
+                splashTicks++;
             } 
             else
             {

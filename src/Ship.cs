@@ -333,12 +333,12 @@ namespace SeaBattle
                   if ((Game1.cannonballs[i] != null) && (Game1.cannonballs[i]._isMoving == true) && (Game1.cannonballs[i]._shooter != this._shipNbr))
                    {
                        
-                       double hitSidePort = Math.Atan2(_tempBow.Y - Game1.cannonballs[i]._location.Y, _tempBow.X - Game1.cannonballs[i]._location.X);
-                       double hitSideStarboard = Math.Atan2(_tempStern.Y - Game1.cannonballs[i]._location.Y, _tempStern.X - Game1.cannonballs[i]._location.X);
+                       double ballToBow = Math.Atan2(_tempBow.Y - Game1.cannonballs[i]._location.Y, _tempBow.X - Game1.cannonballs[i]._location.X);
+                       double ballToStern = Math.Atan2(_tempStern.Y - Game1.cannonballs[i]._location.Y, _tempStern.X - Game1.cannonballs[i]._location.X);
 
                        // A ball lies on the bow-stern segment when the directions to bow and to
                        // stern are nearly opposite; 0.22 rad sets how wide that hit zone is.
-                       if ((Math.Abs(Math.PI - Math.Abs(hitSidePort - hitSideStarboard)) < 0.22))
+                       if ((Math.Abs(Math.PI - Math.Abs(ballToBow - ballToStern)) < 0.22))
                        {
                            Game1.cannonballs[i]._isMoving = false;
                            Game1.cannonballs[i].isHitting = true;
