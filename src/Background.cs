@@ -59,7 +59,6 @@ namespace SeaBattle
 
 
     ///<summary>
-    /// 2.7 Background()
     ///   A GENERAL TILED SCENE AS PART OF VIEWPORT BECAUSE IMAGING WRAPPING AROUND MAP
     ///</summary>''' 
     public virtual void Draw()
